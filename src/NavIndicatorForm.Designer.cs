@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using PerpetuumSoft.Instrumentation.Model;
 using PerpetuumSoft.Instrumentation.Windows.Forms;
 
+using Utility;
+
 using Label = PerpetuumSoft.Instrumentation.Model.Label;
 
 #endregion

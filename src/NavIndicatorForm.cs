@@ -211,11 +211,11 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
 
                     if (this.id1Temp != string.Empty)
                     {
-                        // The identifier needs at least three characters, or Substring throws.
-                        // Only the first three are flashed.
+                        // Only the first three characters are flashed; a missing one flashes
+                        // as blank.
                         this.id1 = this.id1Temp.Substring(0, 1);
-                        this.id2 = this.id1Temp.Substring(1, 1);
-                        this.id3 = this.id1Temp.Substring(2, 1);
+                        this.id2 = this.id1Temp.Length > 1 ? this.id1Temp.Substring(1, 1) : string.Empty;
+                        this.id3 = this.id1Temp.Length > 2 ? this.id1Temp.Substring(2, 1) : string.Empty;
                         this.morse_ID2.Text = this.id1;
                     }
                 }
@@ -239,8 +239,8 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
                     if (this.id2Temp != string.Empty)
                     {
                         this.id1 = this.id2Temp.Substring(0, 1);
-                        this.id2 = this.id2Temp.Substring(1, 1);
-                        this.id3 = this.id2Temp.Substring(2, 1);
+                        this.id2 = this.id2Temp.Length > 1 ? this.id2Temp.Substring(1, 1) : string.Empty;
+                        this.id3 = this.id2Temp.Length > 2 ? this.id2Temp.Substring(2, 1) : string.Empty;
                         this.morse_ID2.Text = this.id1;
                     }
                 }
