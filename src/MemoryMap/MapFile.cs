@@ -30,7 +30,9 @@ namespace MemoryMap
 
         #region Methods
 
-        /// <param name="name">The map's name; its file is name.map.</param>
+        /// <summary>
+        /// A map of that name, kept in the file name.map.
+        /// </summary>
         internal MapFile(string name)
         {
             this.name = name;

@@ -78,7 +78,7 @@ public abstract class InstrumentTest : IDisposable
     protected T Element<T>(int id) => (T)this.Widget.Instrument.GetObject(StringLookup.df(id));
 
     /// <summary>
-    /// Feeds the maps through the simulator stand-in and waits for the form's reads to show it.
+    /// Feeds the maps through the simulator stand-in, as the simulator's plug-in would.
     /// </summary>
     protected static void Feed(params string[] args) => SimulatorFeed.Feed.Main(args);
 

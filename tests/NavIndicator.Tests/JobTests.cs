@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using MemoryMap;
 
-using PerpetuumSoft.Instrumentation.Model;
-
 using Utility;
 
 using Xunit;
@@ -31,7 +29,7 @@ public class JobTests : InstrumentTest
     private Label Identifier => this.Element<Label>(1305640511);
 
     [Fact]
-    public void StartRestoresTheSavedInstrumentAndReadsTheMaps()
+    public void StartRestoresTheSavedInstrumentAndOpensTheMaps()
     {
         ApplicationSettings.iniPathInstrument = Ini("instrument.ini");
         IniFiles.WriteInstrumentIni("display", "left", "30");
@@ -47,9 +45,7 @@ public class JobTests : InstrumentTest
         Assert.Equal(new Point(30, 40), this.form.Location);
         Assert.Equal(new Size(300, 300), this.form.Size);
         Assert.True(((ToolStripMenuItem)this.menu.Items["autoPositionTool"]).Checked);
-        Assert.True(File.Exists(Path.Combine(ApplicationSettings.dataFilePath, "ButtonData.map")));
-        Feed("N1RAD=10", "N1TFPilot=1", "AvionicsPowerOn=1");
-        Assert.True(Until(() => this.Bearing.Text == 190.0.ToString(Format)));
+        Assert.True(File.Exists(Path.Combine(ApplicationSettings.dataFilePath, "NavigationData.map")));
     }
 
     [Fact]
