@@ -81,17 +81,14 @@ namespace Utility
         }
 
         /// <summary>
-        /// Finds a section: the line of its header, and the line after its last key. Both are -1
-        /// where the section is missing.
+        /// Finds a section: the line of its header, and the line after its last key. Where the
+        /// section is missing, start is -1 and end has no meaning.
         /// </summary>
         private static void FindSection(List<string> lines, string section, out int start, out int end)
         {
             start = lines.FindIndex(l => l.Trim().Equals("[" + section + "]", StringComparison.OrdinalIgnoreCase));
-            end = start < 0 ? -1 : lines.FindIndex(start + 1, l => l.TrimStart().StartsWith("["));
-            if (start >= 0 && end < 0)
-            {
-                end = lines.Count;
-            }
+            var next = lines.FindIndex(start + 1, l => l.TrimStart().StartsWith("["));
+            end = next < 0 ? lines.Count : next;
         }
 
         /// <summary>
