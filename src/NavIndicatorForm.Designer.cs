@@ -146,7 +146,7 @@ public sealed partial class NavIndicatorForm
         // 
         this.nmTimer.Enabled = true;
         this.nmTimer.Interval = 1500;
-        this.nmTimer.Tick += this.ResetDoubleDigitIndecators;
+        this.nmTimer.Tick += this.FlashMorseID;
         
         // 
         // MainForm

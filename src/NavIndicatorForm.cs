@@ -560,8 +560,8 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
         this.radialGroup.Visible = false;
         this.backRMIr.Visible = false;
 
-        this.modeKnob.ValueChanged += this.pilotChange;
-        this.navSelectKnob.ValueChanged += this.colorChange;
+        this.modeKnob.ValueChanged += this.modeChange;
+        this.navSelectKnob.ValueChanged += this.navSelectChange;
 
         // UpdateMode needs headingGroup, found above. The map must be opened before updateTimer
         // starts, because ReadMemoryMap reads it on every tick.
@@ -581,7 +581,7 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
         this.nmTimer.Enabled = true;
     }
 
-    private void pilotChange(object sender, EventArgs e)
+    private void modeChange(object sender, EventArgs e)
     {
         // A mode knob value of 1 selects the direct bearing; 0 selects the reciprocal branch in
         // UpdateDisplay.
@@ -596,7 +596,7 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
         this.UpdateDisplay();
     }
 
-    private void colorChange(object sender, EventArgs e)
+    private void navSelectChange(object sender, EventArgs e)
     {
         // navSelectKnob only toggles between 1 and 2. A value of 1 selects receiver 1, and any
         // other value selects receiver 2.
@@ -605,7 +605,7 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
         this.UpdateDisplay();
     }
 
-    private void ResetDoubleDigitIndecators(object sender, EventArgs e)
+    private void FlashMorseID(object sender, EventArgs e)
     {
         if (this.avionicsPowered && this.morseID != string.Empty)
         {
