@@ -211,8 +211,8 @@ public sealed partial class NavIndicatorForm
     private string id3 = string.Empty;
     private int rmiPilot = 1;
     private string rmi_Mode = StringLookup.df(1305640700);
-    private double publicLoc;
-    private double publicLoc2;
+    private double nav1Bearing;
+    private double nav2Bearing;
     private string id1Temp = string.Empty;
     private string id2Temp = string.Empty;
     private Timer nmTimer;

@@ -261,16 +261,16 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
             {
                 if (this.rmi_Mode == StringLookup.df(1305640700))
                 {
-                    this.rmi_Angle.Text = this.publicLoc.ToString(StringLookup.df(1305640851));
+                    this.rmi_Angle.Text = this.nav1Bearing.ToString(StringLookup.df(1305640851));
                 }
                 else
                 {
                     double fixnorth;
-                    // publicLoc already carries +180 from ReadMemoryMap, so adding 180 again gives
+                    // nav1Bearing already carries +180 from ReadMemoryMap, so adding 180 again gives
                     // back the rounded raw radial. For example, a raw 90 is stored as 270, and
                     // 270+180=450 wraps to 90. Because the test is `>`, a result of exactly 360
                     // stays 360 rather than becoming 0.
-                    fixnorth = this.publicLoc + 180.0;
+                    fixnorth = this.nav1Bearing + 180.0;
                     if (fixnorth > 360)
                     {
                         fixnorth = fixnorth - 360;
@@ -290,12 +290,12 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
             {
                 if (this.rmi_Mode == StringLookup.df(1305640700))
                 {
-                    this.rmi_Angle.Text = this.publicLoc2.ToString(StringLookup.df(1305640851));
+                    this.rmi_Angle.Text = this.nav2Bearing.ToString(StringLookup.df(1305640851));
                 }
                 else
                 {
                     double fixnorth;
-                    fixnorth = this.publicLoc2 + 180.0;
+                    fixnorth = this.nav2Bearing + 180.0;
                     if (fixnorth > 360)
                     {
                         fixnorth = fixnorth - 360;
@@ -483,26 +483,26 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
             MemoryMap.NavigationData.read();
             MemoryMap.AcfSystemsData.read();
 
-            double heading = 0.0;
+            double bearing = 0.0;
 
             if (MemoryMap.AcfSystemsData.data.AvionicsPowerOn > 0)
             {
                 // Rounds the radial, then shifts it by 180 into a range of 1 to 360. For example,
                 // a raw 181 becomes 361 and wraps to 1, while a raw 180 becomes 360 and is kept.
-                heading = Math.Round(MemoryMap.NavigationData.data.N1RAD) + 180.0;
-                if (heading > 360)
+                bearing = Math.Round(MemoryMap.NavigationData.data.N1RAD) + 180.0;
+                if (bearing > 360)
                 {
-                    heading = heading - 360;
+                    bearing = bearing - 360;
                 }
 
-                this.publicLoc = heading;
+                this.nav1Bearing = bearing;
 
-                heading = Math.Round(MemoryMap.NavigationData.data.N2RAD)+180.0;
-                if (heading > 360)
+                bearing = Math.Round(MemoryMap.NavigationData.data.N2RAD)+180.0;
+                if (bearing > 360)
                 {
-                    heading = heading - 360;
+                    bearing = bearing - 360;
                 }
-                this.publicLoc2 = heading;
+                this.nav2Bearing = bearing;
                 this.id1Temp = MemoryMap.NavigationData.data.N1ID;
                 this.id2Temp = MemoryMap.NavigationData.data.N2ID;
 
