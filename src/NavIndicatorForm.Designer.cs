@@ -80,7 +80,7 @@ public sealed partial class NavIndicatorForm
                                                         this.resetSizeToolStripSeparator,
                                                         this.closeTool
                                                     });
-        this.rightClickToolStrip.Name = "aniPrintStrip";
+        this.rightClickToolStrip.Name = "rightClickToolStrip";
         this.rightClickToolStrip.Size = new System.Drawing.Size(186, 104);
         
         // 

@@ -94,8 +94,7 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
         {
             // A standard wheel notch has a Delta of 120, which gives 120/1000/16 = 0.0075. That is
             // the same step as one +/- keypress.
-            var adjust = e.Delta / 1000.0 / 16;
-            this.zoom += adjust;
+            this.zoom += e.Delta / 1000.0 / 16;
             this.ZoomInstrument(this.zoom);
             // Every wheel notch writes the ini.
             this.WriteSettings();
@@ -265,12 +264,11 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
                 }
                 else
                 {
-                    double fixnorth;
                     // nav1Bearing already carries +180 from ReadMemoryMap, so adding 180 again gives
                     // back the rounded raw radial. For example, a raw 90 is stored as 270, and
                     // 270+180=450 wraps to 90. Because the test is `>`, a result of exactly 360
                     // stays 360 rather than becoming 0.
-                    fixnorth = this.nav1Bearing + 180.0;
+                    double fixnorth = this.nav1Bearing + 180.0;
                     if (fixnorth > 360)
                     {
                         fixnorth = fixnorth - 360;
@@ -294,8 +292,7 @@ public sealed partial class NavIndicatorForm : System.Windows.Forms.Form
                 }
                 else
                 {
-                    double fixnorth;
-                    fixnorth = this.nav2Bearing + 180.0;
+                    double fixnorth = this.nav2Bearing + 180.0;
                     if (fixnorth > 360)
                     {
                         fixnorth = fixnorth - 360;
